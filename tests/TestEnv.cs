@@ -16,6 +16,7 @@ namespace SatsuMemo.Tests {
 			Directory.CreateDirectory(Root);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
+			AppDomain.CurrentDomain.DomainUnload += delegate { Directory.Delete(Root, true); };
 		}
 
 		public static string NewFolder(string inName = "f") {

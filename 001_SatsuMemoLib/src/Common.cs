@@ -101,9 +101,11 @@ namespace SatsuMemoLib {
 			lock (typeof(Common)) {
 				if (mDeleteOnTerminate == null) {
 					mDeleteOnTerminate = new List<string>();
-					AppDomain.CurrentDomain.ProcessExit += delegate {
+					EventHandler delete = delegate {
 						mDeleteOnTerminate.ForEach(delegate(string f) { IgnoreError(() => FileDelete(f)); });
 					};
+					AppDomain.CurrentDomain.ProcessExit += delete;
+					AppDomain.CurrentDomain.DomainUnload += delete;
 				}
 				mDeleteOnTerminate.Add(inFile);
 			}
