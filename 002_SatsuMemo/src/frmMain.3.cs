@@ -24,7 +24,7 @@ namespace SatsuMemo
         private System.Collections.Generic.List<ObjectHandle> mHandles = new System.Collections.Generic.List<ObjectHandle>();
         private System.Collections.Generic.Stack<UndoData> mUndoList = new System.Collections.Generic.Stack<UndoData>();
         private System.Collections.Generic.Stack<UndoData> mRedoList = new System.Collections.Generic.Stack<UndoData>();
-        protected CaptureCollection mCaptures = new CaptureCollection();
+        protected SatsuMemoLib.CaptureCollection mCaptures = new SatsuMemoLib.CaptureCollection();
         private bool mFirstTimeToList = true;
         private string mLastItemId = string.Empty;
         private int mLastIndex = -1;
@@ -123,7 +123,7 @@ namespace SatsuMemo
             });
             Array.ForEach<ToolStripData>(posData, delegate(ToolStripData ih)
             {
-                inContainer.Controls.Add(ih.strip);
+                ih.strip.Parent.Controls.Add(ih.strip);
                 ih.strip.BringToFront();
             });
         }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using ENLib;
 using SatsuMemoLib;
-using SatsuMemoLib.SatsuMemoAPI;
+using static SatsuMemoLib.SatsuMemoAPI;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
