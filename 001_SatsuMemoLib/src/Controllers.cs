@@ -39,11 +39,10 @@ namespace SatsuMemoLib {
 	}
 
 	/// <summary>
-	/// プログラム間の呼び出しは .NET Remoting の IpcChannel で、名前をポート名にする。
+	/// プログラム間の呼び出しは .NET Remoting の IpcChannel で、名前をポート名とオブジェクトの URI にする
+	/// (URI はプロセスで共通なので、名前ごとに分ける)。
 	/// </summary>
 	internal static class RemoteChannel {
-		private const string cObjectUri = "controller";
-
 		static RemoteChannel() {
 			ChannelServices.RegisterChannel(new IpcClientChannel(), false);
 		}
@@ -61,7 +60,10 @@ namespace SatsuMemoLib {
 			server.TypeFilterLevel = TypeFilterLevel.Full;
 			IpcChannel channel = new IpcChannel(props, new BinaryClientFormatterSinkProvider(), server);
 			ChannelServices.RegisterChannel(channel, false);
-			RemotingConfiguration.RegisterWellKnownServiceType(inType, cObjectUri, WellKnownObjectMode.Singleton);
+			// 同じ URI の二度目の登録は例外になる。登録済みのオブジェクトは新しいチャネルからも届く
+			if (!Array.Exists(RemotingConfiguration.GetRegisteredWellKnownServiceTypes(), x => x.ObjectUri == inName)) {
+				RemotingConfiguration.RegisterWellKnownServiceType(inType, inName, WellKnownObjectMode.Singleton);
+			}
 			EventHandler close = delegate { Close(channel); };
 			AppDomain.CurrentDomain.ProcessExit += close;
 			AppDomain.CurrentDomain.DomainUnload += close;
@@ -79,13 +81,32 @@ namespace SatsuMemoLib {
 		/// 名前 inName のプログラムの窓口。呼び出すまで相手には繋がない。
 		/// </summary>
 		public static object Connect(Type inType, string inName) {
-			return Activator.GetObject(inType, "ipc://" + inName + "/" + cObjectUri);
+			return Activator.GetObject(inType, "ipc://" + inName + "/" + inName);
 		}
 	}
 
 	public static class ManagerController {
 		public static void RegisterController(string inName, Type inType) {
 			RemoteChannel.Serve(inName, inType);
+		}
+
+		/// <summary>
+		/// 名前 inName の本体の窓口(エージェントが使う)。
+		/// </summary>
+		public static IManagerController GetController(string inName) {
+			return (IManagerController)RemoteChannel.Connect(typeof(IManagerController), inName);
+		}
+
+		/// <summary>
+		/// 名前 inName で誰かが答えるか。窓口のメソッドは呼ばず、相手に何も起こさない。
+		/// </summary>
+		public static bool IsAnswering(string inName) {
+			bool answered = false;
+			Common.IgnoreError(delegate {
+				RemoteChannel.Connect(typeof(IManagerController), inName).ToString();
+				answered = true;
+			});
+			return answered;
 		}
 	}
 
