@@ -26,9 +26,12 @@ namespace SatsuMemo
         /// </summary>
         public class Controller : MarshalByRefObject, IManagerController
         {
+            // 撮影を頼んだフォーム。Mono の Application.OpenForms には表示していないフォームが入らない
+            internal static frmMain mRequester;
+
             public void NotifyCaptureResult(string inCaptureFolder)
             {
-                frmMain form = Application.OpenForms.OfType<frmMain>().FirstOrDefault();
+                frmMain form = Application.OpenForms.OfType<frmMain>().FirstOrDefault() ?? mRequester;
                 if (form != null)
                 {
                     form.Invoke((MethodInvoker)delegate { form.NotifyCaptureResult(inCaptureFolder); });
