@@ -26,12 +26,12 @@ namespace SatsuMemo
         /// </summary>
         public class Controller : MarshalByRefObject, IManagerController
         {
-            // 撮影を頼んだフォーム。Mono の Application.OpenForms には表示していないフォームが入らない
-            internal static frmMain mRequester;
+            // 窓口が呼び出しを渡すフォーム(起動したときに設定する)
+            internal static frmMain mForm;
 
             public void NotifyCaptureResult(string inCaptureFolder)
             {
-                frmMain form = Application.OpenForms.OfType<frmMain>().FirstOrDefault() ?? mRequester;
+                frmMain form = mForm;
                 if (form != null)
                 {
                     form.Invoke((MethodInvoker)delegate { form.NotifyCaptureResult(inCaptureFolder); });
@@ -44,6 +44,7 @@ namespace SatsuMemo
         /// <summary>
         /// Windows Forms は ToolStripContainer の各パネルに辺の名前を付けるが、Mono は空のままにする。
         /// LoadToolStripSettings はその名前の頭文字でツールバーを並べるので、Load の前に名前を揃える。
+        /// 窓口(Controller)が呼び出しを渡すのもこのフォーム。
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -54,6 +55,7 @@ namespace SatsuMemo
                     panel.Name = panel.Dock + "ToolStripPanel";
                 }
             }
+            Controller.mForm = this;
             base.OnLoad(e);
         }
 

@@ -51,7 +51,6 @@ namespace SatsuMemo
         private void StartCapture(string inMode)
         {
             mNeedNormalize = true;
-            Controller.mRequester = this;
             WindowState = FormWindowState.Minimized;
             AgentController.GetController("jp.co.bravonix.SatsuMemoAgent").Capture(inMode, mCaptures.RootFolder);
         }
