@@ -283,6 +283,8 @@ namespace SatsuMemo.Tests {
 			Drag(D(-50, -20), D(30, 10));
 			Choose("B");
 			Assert.Empty(Objects);
+			// The list's thumbnail of the first capture is dropped, to be made again with the arrow.
+			Assert.False(Get<ImageList>(mForm, "imageListSmall").Images.ContainsKey("a"));
 			string shapes = new CaptureItem { Folder = Path.Combine(mRoot, "a") }.Shapes.InnerXml;
 			DOArrow saved = Assert.IsType<DOArrow>(Assert.Single(DrawObjectUtils.LoadObjectsFromString(shapes)));
 			Assert.Equal(new PointF(30, 10), saved.EndPoint);

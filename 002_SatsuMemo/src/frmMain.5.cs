@@ -154,14 +154,10 @@ namespace SatsuMemo
             if (now >= mNextUpdateThumbnail)
             {
                 mNextUpdateThumbnail = now.AddSeconds(1.0);
-                CaptureItem item = GetCurrentCaptureItem();
-                if (mThumbnailChanged && item != null)
+                if (mThumbnailChanged)
                 {
                     mThumbnailChanged = false;
-                    string imageKey = Path.GetFileNameWithoutExtension(item.ImageFileName);
-                    imageListLarge.Images.RemoveByKey(imageKey);
-                    imageListSmall.Images.RemoveByKey(imageKey);
-                    listView1.Invalidate();
+                    RefreshListThumbnail(GetCurrentCaptureItem());
                 }
             }
             if (mNeedUpdateList)
@@ -176,6 +172,20 @@ namespace SatsuMemo
             }
             btnUndo.Enabled = mUndoList.Count > 0;
             btnRedo.Enabled = mRedoList.Count > 0;
+        }
+
+        /// <summary>
+        /// 一覧に残っているキャプチャの縮小画像を捨て、次に描くときに作り直させる。
+        /// </summary>
+        private void RefreshListThumbnail(CaptureItem inItem)
+        {
+            if (inItem != null)
+            {
+                string imageKey = Path.GetFileNameWithoutExtension(inItem.ImageFileName);
+                imageListLarge.Images.RemoveByKey(imageKey);
+                imageListSmall.Images.RemoveByKey(imageKey);
+                listView1.Invalidate();
+            }
         }
 
         private void fileSystemWatcher1_Created(object sender, FileSystemEventArgs e)
@@ -212,6 +222,12 @@ namespace SatsuMemo
             string id = GetFocusedItemId();
             if (id != mCurrentCaptureID)
             {
+                // 前のキャプチャの図形を保存したら、一覧のその縮小画像も作り直す
+                CaptureItem previous = GetCaptureFromAll(IndexOfItemIdFromAll(mCurrentCaptureID));
+                if (SaveShapeObjects(mCurrentCaptureID))
+                {
+                    RefreshListThumbnail(previous);
+                }
                 ChangeEditCapture(id);
             }
             if (AutoZoom)
