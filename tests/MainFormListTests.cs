@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -128,6 +129,12 @@ namespace SatsuMemo.Tests {
 				Assert.Equal(new Size(820, 560), second.ClientSize);
 				Assert.Equal(new[] { "Beta foo", "Gamma", "Alpha report" }, Enumerable.Range(0, 3).Select(i => Get<ListView>(second, "listView1").Items[i].Text));
 				Assert.Equal(0.5f, Get<float>(second, "Zoom"));
+				// Settings the run never assigned come back with their defaults, not empty.
+				foreach (SettingsProperty property in Settings.Default.Properties) {
+					if (property.PropertyType == typeof(string) && (string)property.DefaultValue != string.Empty) {
+						Assert.NotEqual(string.Empty, Settings.Default[property.Name]);
+					}
+				}
 			} finally {
 				Close(second);
 			}

@@ -17,6 +17,19 @@ namespace SatsuMemo.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono は一度も代入していない文字列の設定を空の値で保存し、次の起動で既定値を失う。
+        /// Windows と同じく今の値が残るよう、保存の前にすべての値を代入し直す。
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("64, 64, 64")]
         public Color ToolBarColor
@@ -393,7 +406,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("0, 0")]
+        [DefaultSettingValue("3, 0")]
         public Point toolMenuLocation
         {
             get { return (Point)this["toolMenuLocation"]; }
@@ -409,7 +422,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("3, 24")]
+        [DefaultSettingValue("3, 26")]
         public Point toolCaptureLocation
         {
             get { return (Point)this["toolCaptureLocation"]; }
@@ -425,7 +438,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("102, 24")]
+        [DefaultSettingValue("105, 26")]
         public Point toolSendToAppLocation
         {
             get { return (Point)this["toolSendToAppLocation"]; }
@@ -441,7 +454,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("250, 24")]
+        [DefaultSettingValue("207, 26")]
         public Point toolOutputLocation
         {
             get { return (Point)this["toolOutputLocation"]; }
@@ -457,7 +470,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("3, 55")]
+        [DefaultSettingValue("362, 26")]
         public Point toolShapeLocation
         {
             get { return (Point)this["toolShapeLocation"]; }
@@ -473,7 +486,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("3, 86")]
+        [DefaultSettingValue("3, 57")]
         public Point toolStyleLocation
         {
             get { return (Point)this["toolStyleLocation"]; }
@@ -489,7 +502,7 @@ namespace SatsuMemo.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("3, 117")]
+        [DefaultSettingValue("418, 57")]
         public Point toolSearchLocation
         {
             get { return (Point)this["toolSearchLocation"]; }
