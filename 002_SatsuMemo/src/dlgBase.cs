@@ -20,8 +20,6 @@ namespace SatsuMemo
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Padding = new Padding(8);
             mRows.AutoSize = true;
             mRows.ColumnCount = 2;
@@ -31,6 +29,17 @@ namespace SatsuMemo
             mButtons.Dock = DockStyle.Top;
             Controls.Add(mButtons);
             Controls.Add(mRows);
+        }
+
+        /// <summary>
+        /// 行とボタンが収まる大きさにする。
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Size rows = mRows.GetPreferredSize(Size.Empty);
+            Size buttons = mButtons.GetPreferredSize(Size.Empty);
+            ClientSize = new Size(Math.Max(rows.Width, buttons.Width) + Padding.Horizontal, rows.Height + buttons.Height + Padding.Vertical + mRows.Margin.Vertical + mButtons.Margin.Vertical);
         }
 
         /// <summary>
