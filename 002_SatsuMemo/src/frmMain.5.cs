@@ -279,17 +279,10 @@ namespace SatsuMemo
         /// </summary>
         private void listView1_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            SaveShapeObjects(mCurrentCaptureID);
-            List<string> files = new List<string>();
-            ForeachSelectedCaptureItem(delegate(CaptureItem item)
+            string[] files = CreateOutputFiles().Select(pair => pair.Value).ToArray();
+            if (files.Length > 0)
             {
-                string file = item.CreateImageFileForOutput();
-                Common.DeleteFileOnTerminate(file);
-                files.Add(file);
-            });
-            if (files.Count > 0)
-            {
-                DoDragDrop(new DataObject(DataFormats.FileDrop, files.ToArray()), DragDropEffects.Copy);
+                DoDragDrop(new DataObject(DataFormats.FileDrop, files), DragDropEffects.Copy);
             }
         }
 

@@ -296,7 +296,6 @@ namespace SatsuMemo
             textEditor.Visible = false;
             DOText editing = textEditor.Tag as DOText;
             textEditor.Tag = null;
-            CaptureItem item = GetCurrentCaptureItem();
             if (editing != null)
             {
                 if (editing.Text != textEditor.Text)
@@ -305,11 +304,14 @@ namespace SatsuMemo
                     editing.Text = textEditor.Text;
                 }
             }
-            else if (textEditor.Text.Length > 0 && item != null)
+            else if (textEditor.Text.Length > 0)
             {
-                using (Matrix mtx = GetImageToPaintMatrix(item.Image.Size))
+                using (Matrix mtx = GetCurrentPaintMatrix())
                 {
-                    AddTextObject(mtx, textEditor);
+                    if (mtx != null)
+                    {
+                        AddTextObject(mtx, textEditor);
+                    }
                 }
             }
             pnlObjectEditor.Invalidate();
