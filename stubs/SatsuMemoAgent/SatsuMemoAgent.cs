@@ -60,12 +60,16 @@ namespace SatsuMemoAgent {
 		}
 
 		/// <summary>
-		/// 本体が最小化を終えられるよう、撮影は別のスレッドで行い、すぐに戻る。
+		/// 本体が最小化を終えられるよう、撮影は別のスレッドで少し待ってから行い、すぐに戻る。
 		/// </summary>
+		// 窓の管理プログラムが最小化を描き終えるまでの待ち (ミリ秒)
+		private const int cMinimizeWait = 700;
+
 		public void Capture(string inMode, string inSaveFolder) {
 			Console.WriteLine("Capture: {0} into {1}", inMode, inSaveFolder);
 			ThreadPool.QueueUserWorkItem(delegate {
 				try {
+					Thread.Sleep(cMinimizeWait);
 					string folder = CaptureScreen(inMode, inSaveFolder);
 					ManagerController.GetController(cManagerName).NotifyCaptureResult(folder);
 				} catch (Exception e) {
