@@ -37,9 +37,20 @@ namespace SatsuMemo
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            Size rows = mRows.GetPreferredSize(Size.Empty);
             Size buttons = mButtons.GetPreferredSize(Size.Empty);
-            ClientSize = new Size(Math.Max(rows.Width, buttons.Width) + Padding.Horizontal, rows.Height + buttons.Height + Padding.Vertical + mRows.Margin.Vertical + mButtons.Margin.Vertical);
+            int width = Math.Max(mRows.GetPreferredSize(Size.Empty).Width, buttons.Width);
+            // Mono の TableLayoutPanel は二列にまたがる欄(メッセージなど)を幅に数えない
+            foreach (Control control in mRows.Controls)
+            {
+                if (mRows.GetColumnSpan(control) == 2)
+                {
+                    width = Math.Max(width, control.GetPreferredSize(Size.Empty).Width + control.Margin.Horizontal);
+                }
+            }
+            // 幅を決めてから並べ直し、折り返したメッセージの高さで行の高さを取る
+            ClientSize = new Size(width + Padding.Horizontal, ClientSize.Height);
+            PerformLayout();
+            ClientSize = new Size(ClientSize.Width, mRows.Height + buttons.Height + Padding.Vertical + mRows.Margin.Vertical + mButtons.Margin.Vertical);
         }
 
         /// <summary>

@@ -573,7 +573,7 @@ namespace SatsuMemo
                 this.workerListupDeletableTempFiles.RunWorkerAsync();
                 base.Icon = Properties.Resources.App;
                 frmMain.StartAgent();
-                this.ilCheckMark.Images.Add(Properties.Resources.ProtectColor);
+                this.ilCheckMark.Images.Add(Properties.Resources.UnProtect);
                 this.ilCheckMark.Images.Add(Properties.Resources.ProtectColor);
                 bool saved = Properties.Settings.Default.Saved;
                 if (saved)

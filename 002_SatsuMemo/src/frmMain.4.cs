@@ -54,7 +54,7 @@ namespace SatsuMemo
                             menuItem.Click += this.menuitem_Click;
                             menuItem.Tag = c;
                             parentMenuItem.DropDownItems.Add(menuItem);
-                            parentMenuItem.Checked = c.IsSameClient(this._LastSelectedAPIClient);
+                            parentMenuItem.Checked |= c.IsSameClient(this._LastSelectedAPIClient);
                         }
                     }
                 }
