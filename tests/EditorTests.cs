@@ -116,13 +116,13 @@ namespace SatsuMemo.Tests {
 			DOText text = Assert.IsType<DOText>(Objects.Last());
 			Assert.Equal("memo", text.Text);
 			Assert.Equal(new RectangleF(-40, -20, 80, 40), text.Frame);
-			editor.Dispose();
 
 			Click(mForm, "btnMark_Click");
 			Drag(D(60, 30), D(60, 30));
 			Drag(D(80, 30), D(80, 30));
 			Assert.Equal(new[] { "①", "②" }, Objects.Skip(6).Select(o => ((DOText)o).Text));
 			Assert.Equal(new PointF(80, 30), ((DOText)Objects.Last()).Frame.Location);
+			editor.Dispose();
 		}
 
 		[Fact]
@@ -226,20 +226,56 @@ namespace SatsuMemo.Tests {
 			Drag(D(0, 0), D(10, 10));
 			Drag(D(0, 20), D(10, 30));
 			Color before = ((DOLine)Objects[1]).ForeColor;
+			PickColor("btnForeColor_Click", Color.Red);
+			Assert.Equal(Color.Red, ((DOLine)Objects[2]).ForeColor);
+			Assert.Equal(before, ((DOLine)Objects[1]).ForeColor);
+
+			// A back colour picked while it is transparent (the default) comes out opaque; one
+			// picked while it has an alpha keeps that alpha.
+			Call(mForm, "SelectObject", mark);
+			PickColor("btnBackColor_Click", Color.Yellow);
+			Assert.Equal(Color.FromArgb(255, Color.Yellow).ToArgb(), mark.BackColor.ToArgb());
+			Click(mForm, "btnBackColor_DropDownOpening");
+			TrackBar alpha = Get<ToolStripTrackBar>(mForm, "sliderBackAlpha").NumericUpDown;
+			Assert.Equal(255, alpha.Value);
+			alpha.Value = 128;
+			PickColor("btnBackColor_Click", Color.Blue);
+			Assert.Equal(Color.FromArgb(128, Color.Blue).ToArgb(), mark.BackColor.ToArgb());
+		}
+
+		// Runs the handler that opens the colour dialog and answers the dialog with inColor.
+		void PickColor(string inHandler, Color inColor) {
 			ColorDialog dialog = Get<ColorDialog>(mForm, "colorDialog1");
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate {
 				foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) {
 					timer.Stop();
-					dialog.Color = Color.Red;
+					dialog.Color = inColor;
 					open.DialogResult = DialogResult.OK;
 				}
 			};
 			timer.Start();
-			Click(mForm, "btnForeColor_Click");
+			Click(mForm, inHandler);
 			timer.Dispose();
-			Assert.Equal(Color.Red, ((DOLine)Objects[2]).ForeColor);
-			Assert.Equal(before, ((DOLine)Objects[1]).ForeColor);
+		}
+
+		[Fact]
+		public void TextPlacedWithAClickGrowsToHoldEveryLineTyped() {
+			RichTextBox editor = DetachTextEditor();
+			// A mark leaves the editor 4 by 1.2 font heights, the size a later click keeps.
+			Click(mForm, "btnMark_Click");
+			Drag(D(60, 30), D(60, 30));
+			Click(mForm, "btnText_Click");
+			Drag(D(-90, -40), D(-90, -40));
+			editor.Text = "Menu text\na second line that is longer than the first";
+			Click(mForm, "btnSelect_Click");
+			DOText text = (DOText)Objects.Last();
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(bitmap)) {
+				SizeF size = g.MeasureString(text.Text, text.Font);
+				Assert.True(text.Frame.Width >= size.Width && text.Frame.Height >= size.Height, text.Frame.Size + " holds " + size);
+			}
+			editor.Dispose();
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace SatsuMemoLib {
@@ -26,9 +27,23 @@ namespace SatsuMemoLib {
 	}
 
 	/// <summary>
-	/// 図形の文字を入力するエディタ。
+	/// 図形の文字を入力するエディタ。打った文字が全部見えるよう大きくなる(小さくはならない)。
 	/// </summary>
 	public class RichTextBoxEx : RichTextBox {
+		public RichTextBoxEx() {
+			// 折り返さずに広がる (Mono は広がった後に折り返しをやり直さない)
+			WordWrap = false;
+		}
+
+		protected override void OnTextChanged(EventArgs e) {
+			base.OnTextChanged(e);
+			using (Graphics g = CreateGraphics()) {
+				Size size = Size.Ceiling(g.MeasureString(Text, Font));
+				// 2 は行末のキャレットと、倍率を掛けて描いたときの丸めの分
+				Width = Math.Max(Width, size.Width + 2);
+				Height = Math.Max(Height, size.Height);
+			}
+		}
 	}
 
 	/// <summary>
@@ -55,6 +70,13 @@ namespace SatsuMemoLib {
 					TextChanged(this, e);
 				}
 			};
+		}
+
+		/// <summary>
+		/// デザイナの大きさのまま。Mono は中の NumericUpDown の推奨サイズを数字の見えない幅で返す。
+		/// </summary>
+		public override Size GetPreferredSize(Size constrainingSize) {
+			return Size;
 		}
 	}
 }

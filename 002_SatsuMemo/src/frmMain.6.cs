@@ -230,14 +230,15 @@ namespace SatsuMemo
         }
 
         /// <summary>
-        /// 色は色ダイアログで、透明度はスライダーの値。
+        /// 色は色ダイアログで、透明度はスライダーの値。透明のときに選んだ色は不透明にする。
         /// </summary>
         private void btnBackColor_Click(object sender, EventArgs e)
         {
             colorDialog1.Color = Color.FromArgb(255, CurrentBackColor);
             if (colorDialog1.ShowDialog(this) == DialogResult.OK)
             {
-                ApplyBackColor(Color.FromArgb(sliderBackAlpha.NumericUpDown.Value, colorDialog1.Color));
+                int alpha = CurrentBackColor.A == 0 ? 255 : sliderBackAlpha.NumericUpDown.Value;
+                ApplyBackColor(Color.FromArgb(alpha, colorDialog1.Color));
             }
         }
 
