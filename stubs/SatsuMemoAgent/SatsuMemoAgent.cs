@@ -59,12 +59,12 @@ namespace SatsuMemoAgent {
 			Console.WriteLine("NotifyMessage: " + inMessage);
 		}
 
-		/// <summary>
-		/// 本体が最小化を終えられるよう、撮影は別のスレッドで少し待ってから行い、すぐに戻る。
-		/// </summary>
 		// 窓の管理プログラムが最小化を描き終えるまでの待ち (ミリ秒)
 		private const int cMinimizeWait = 700;
 
+		/// <summary>
+		/// 本体が最小化を終えられるよう、撮影は別のスレッドで少し待ってから行い、すぐに戻る。
+		/// </summary>
 		public void Capture(string inMode, string inSaveFolder) {
 			Console.WriteLine("Capture: {0} into {1}", inMode, inSaveFolder);
 			ThreadPool.QueueUserWorkItem(delegate {
