@@ -269,13 +269,16 @@ namespace SatsuMemo.Tests {
 			Drag(D(-90, -40), D(-90, -40));
 			editor.Text = "Menu text\na second line that is longer than the first";
 			Click(mForm, "btnSelect_Click");
-			DOText text = (DOText)Objects.Last();
+			AssertFrameHoldsItsText((DOText)Objects.Last());
+			editor.Dispose();
+		}
+
+		static void AssertFrameHoldsItsText(DOText text) {
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(bitmap)) {
 				SizeF size = g.MeasureString(text.Text, text.Font);
 				Assert.True(text.Frame.Width >= size.Width && text.Frame.Height >= size.Height, text.Frame.Size + " holds " + size);
 			}
-			editor.Dispose();
 		}
 
 		[Fact]
@@ -306,9 +309,10 @@ namespace SatsuMemo.Tests {
 			Mouse("MouseUp", D(2, 2));
 			Assert.True(editor.Visible);
 			Assert.Equal("①", editor.Text);
-			editor.Text = "① note";
+			editor.Text = "① a note longer than its mark";
 			Mouse("MouseDown", D(-95, 45));
-			Assert.Equal("① note", ((DOText)Objects.Last()).Text);
+			Assert.Equal("① a note longer than its mark", ((DOText)Objects.Last()).Text);
+			AssertFrameHoldsItsText((DOText)Objects.Last());
 			Assert.Equal(4, Objects.Count);
 			editor.Dispose();
 		}

@@ -285,8 +285,8 @@ namespace SatsuMemo
         #endregion
 
         /// <summary>
-        /// 入力中の文字を図形に書き戻してエディタを閉じる。既存の文字を直していたときはその図形を
-        /// 変え、新しい文字なら図形を足す(どちらも元に戻せる)。
+        /// 入力中の文字を図形に書き戻してエディタを閉じる。既存の文字を直していたときはその図形の
+        /// 文字と枠をエディタに合わせ、新しい文字なら図形を足す(どちらも元に戻せる)。
         /// </summary>
         private void EndTextInput()
         {
@@ -303,6 +303,14 @@ namespace SatsuMemo
                 {
                     PushToUndoListAndClearRedoList();
                     editing.Text = textEditor.Text;
+                    using (Matrix mtx = GetCurrentPaintMatrix())
+                    {
+                        if (mtx != null)
+                        {
+                            editing.Frame = Common.ToLogicalRect(mtx, textEditor.Bounds);
+                            ObjSelectionChanged();
+                        }
+                    }
                 }
             }
             else if (textEditor.Text.Length > 0)
