@@ -37,6 +37,16 @@ namespace SatsuMemo.Tests {
 			Assert.True((DateTime.Now - read.CaptureDate).TotalMinutes < 1);
 			Assert.Equal(Path.GetFileName(item.Folder), read.Title);
 			Assert.True(read.Locked);
+
+			// An item whose info was never read still saves its shapes and keeps the info.
+			CaptureItem edited = new CaptureItem();
+			edited.Folder = item.Folder;
+			SetShapes(edited, new DOFigure { Frame = new RectangleF(-10, -10, 20, 20) });
+			edited.SaveInfo();
+			CaptureItem reread = new CaptureItem();
+			reread.Folder = item.Folder;
+			Assert.Single(DrawObjectUtils.LoadObjectsFromString(reread.Shapes.InnerXml));
+			Assert.True(reread.Locked);
 		}
 
 		[Fact]
@@ -94,6 +104,10 @@ namespace SatsuMemo.Tests {
 			string composed = Path.Combine(item.Folder, "composed.png");
 			Assert.True(File.Exists(thumb));
 			Assert.True(File.Exists(composed));
+			// A new image makes both derived images anew.
+			item.Image = new Bitmap(512, 512);
+			Assert.Equal(new Size(512, 512), item.ComposedImage.Size);
+			Assert.Equal(new Size(256, 256), item.Thumbnail.Size);
 			item.ClearThumbnail();
 			item.ClearComposedImage();
 			Assert.False(File.Exists(thumb));

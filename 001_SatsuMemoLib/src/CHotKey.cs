@@ -140,7 +140,7 @@ namespace SatsuMemoLib
 			{
 				// Every modifier combination except Shift+Ctrl+Alt and no-modifier keys is marked
 				// invalid; Shift+Ctrl+Alt is left out.
-				int nRules = Native.HKCOMB_C | Native.HKCOMB_A | Native.HKCOMB_SA | Native.HKCOMB_SCA | Native.HKCOMB_S | Native.HKCOMB_SC | Native.HKCOMB_CA;
+				int nRules = Native.HKCOMB_C | Native.HKCOMB_A | Native.HKCOMB_SA | Native.HKCOMB_S | Native.HKCOMB_SC | Native.HKCOMB_CA;
 
 				// With lParam zero, an invalid combination entered by the user is replaced by no
 				// modifiers.

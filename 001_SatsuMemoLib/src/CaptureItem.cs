@@ -105,11 +105,12 @@ namespace SatsuMemoLib {
 					// one and does nothing on null.
 					using (mImage) { }
 					mImage = value;
-					// The new image is saved before the thumbnail is cleared, so the next
-					// Thumbnail read rebuilds from the new image file's content; setting null
+					// The new image is saved before the thumbnail and composed image are cleared,
+					// so their next reads rebuild from the new image file's content; setting null
 					// saves nothing and leaves the old file in place.
 					SaveImage();
 					ClearThumbnail();
+					ClearComposedImage();
 					if (mImage != null) {
 						Info[InfoKey.Width] = MakeDefaultWidthInfo(mImage);
 						Info[InfoKey.Height] = MakeDefaultHeightInfo(mImage);
@@ -337,6 +338,7 @@ namespace SatsuMemoLib {
 			Image imgLogo = Properties.Resources.LogoS;
 			SizeF sz = Common.InscribedSize(imgLogo.Size, rectArea.Size);
 			float actualH = sz.Height*32/imgLogo.Height;
+			imgLogo.Dispose();
 			if (actualH < 10 /*pixel*/) {
 				RectangleF rectAreaW = grp.VisibleClipBounds;
 				rectAreaW.Y += rectAreaW.Height*(1-cLogoAreaHeightRatioW);
@@ -344,6 +346,7 @@ namespace SatsuMemoLib {
 				Image imgLogoW = Properties.Resources.LogoW;
 				SizeF szW = Common.InscribedSize(imgLogoW.Size, rectAreaW.Size);
 				float actualHS = szW.Height*45/imgLogoW.Height;
+				imgLogoW.Dispose();
 				result = actualH >= actualHS;
 			}
 			return result;
@@ -360,6 +363,7 @@ namespace SatsuMemoLib {
 			SizeF sz = Common.InscribedSize(imgLogo.Size, rectArea.Size);
 			rectArea = new RectangleF(rectArea.Right - sz.Width, rectArea.Bottom - sz.Height, sz.Width, sz.Height);
 			DrawLogo(grp, rectArea, imgLogo);
+			imgLogo.Dispose();
 		}
 
 		/// <summary>
@@ -395,6 +399,7 @@ namespace SatsuMemoLib {
 			SizeF sz = Common.InscribedSize(imgLogo.Size, rectArea.Size);
 			rectArea = new RectangleF(rectArea.Right - sz.Width, rectArea.Bottom - sz.Height, sz.Width, sz.Height);
 			DrawLogo(grp, rectArea, imgLogo);
+			imgLogo.Dispose();
 		}
 
 		/// <summary>
@@ -670,11 +675,13 @@ namespace SatsuMemoLib {
 		}
 
 		/// <summary>
-		/// Image and thumbnail are released first so their files are not held open when deleted.
+		/// Image, thumbnail and composed image are released first so their files are not held open
+		/// when deleted.
 		/// </summary>
 		internal void DeleteFiles() {
 			this.Image = null;
 			this.Thumbnail = null;
+			this.ComposedImage = null;
 			string imageFile = GetImageFilename(Folder);
 			string thumbFile = GetThumbnailFilename(Folder);
 			string composedImageFile = GetComposedImageFilename(Folder);
@@ -705,7 +712,7 @@ namespace SatsuMemoLib {
 				}
 
 				XmlNode nodeProperties = xmldoc.SelectSingleNode("/root/properties");
-				foreach (KeyValuePair<string, string> pair in mInfo) {
+				foreach (KeyValuePair<string, string> pair in Info) {
 					// The key is placed inside double quotes in the XPath, so a key containing a
 					// double quote breaks the query and the whole save is skipped by IgnoreError.
 					XmlNode nodeName = nodeProperties.SelectSingleNode(string.Format("property/name[text()=\"{0}\"]", pair.Key));
@@ -771,7 +778,8 @@ namespace SatsuMemoLib {
 		}
 
 		/// <summary>
-		/// Only the image and info are dropped; the thumbnail and composed image stay cached.
+		/// The image and info are dropped; a loaded image goes through the Image setter, which
+		/// clears the thumbnail and composed image too, so their next reads rebuild them.
 		/// </summary>
 		public void ReleaseCache() {
 			Image = null;
