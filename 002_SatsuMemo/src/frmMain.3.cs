@@ -301,7 +301,12 @@ namespace SatsuMemo
                     {
                         if (copyImage)
                         {
-                            dataObject.SetImage(Image.FromStream(stream));
+                            // The copy no longer needs the stream, which is closed before the
+                            // clipboard takes the image.
+                            using (Image image = Image.FromStream(stream))
+                            {
+                                dataObject.SetImage(new Bitmap(image));
+                            }
                         }
                         if (copyText)
                         {

@@ -34,6 +34,7 @@ namespace SatsuMemo
                         System.Drawing.Icon icon = this.GetApplicationIconFromWindow(pair.Value[0].WindowHandle);
                         if(icon != null) {
                             parentMenuItem.Image = icon.ToBitmap();
+                            icon.Dispose();
                         }
                     }
                     itemc.Add(parentMenuItem);
@@ -70,8 +71,11 @@ namespace SatsuMemo
             {
                 uint processId;
                 GetWindowThreadProcessId(inWindowHandle, out processId);
-                System.Diagnostics.Process inProcess = System.Diagnostics.Process.GetProcessById((int)processId);
-                string exe = inProcess.MainModule.FileName;
+                string exe;
+                using (System.Diagnostics.Process inProcess = System.Diagnostics.Process.GetProcessById((int)processId))
+                {
+                    exe = inProcess.MainModule.FileName;
+                }
 
                 result = System.Drawing.Icon.ExtractAssociatedIcon(exe);
             }
@@ -96,15 +100,25 @@ namespace SatsuMemo
                 icon = this.GetApplicationIconFromWindow(client.WindowHandle);
             }
 
+            // Every image the button shows is made for it alone, so the one replaced is disposed.
+            System.Drawing.Image previous = this.btnSendToApp.Image;
             if (icon != null)
             {
                 // Scaled to 24x24 for the button. Otherwise the stock image is used when there is
                 // no target or no icon.
-                this.btnSendToApp.Image = new System.Drawing.Bitmap(icon.ToBitmap(), 24, 24);
+                using (icon)
+                using (System.Drawing.Bitmap bitmap = icon.ToBitmap())
+                {
+                    this.btnSendToApp.Image = new System.Drawing.Bitmap(bitmap, 24, 24);
+                }
             }
             else
             {
                 this.btnSendToApp.Image = SatsuMemo.Properties.Resources.SendToApp;
+            }
+            if (previous != null)
+            {
+                previous.Dispose();
             }
         }
 
